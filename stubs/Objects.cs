@@ -46,6 +46,7 @@ namespace UnityEngine
         }
 
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+        public Component[] GetComponents(Type type) => components.Where(type.IsInstanceOfType).ToArray();
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeSelf && o.name == name);
     }
