@@ -141,19 +141,19 @@ namespace UnityEngine
         public static readonly List<(string what, Rect where)> drawn = new List<(string, Rect)>();
 
         // A button takes the frame's tap when the tap lies inside it.
-        static bool Draw(string what, Rect where)
+        static bool Press(string what, Rect where)
         {
             drawn.Add((what, where));
-            if (!what.StartsWith("button") || !(Engine.tap is var (x, y) && where.Contains(x, y)))
+            if (!(Engine.tap is var (x, y) && where.Contains(x, y)))
                 return false;
             Engine.tap = null;
             return true;
         }
 
-        public static void DrawTexture(Rect position, Texture image) => Draw("picture " + image.name, position);
-        public static void Label(Rect position, string text, GUIStyle style) => Draw($"label [{style.name}] \"{text}\"", position);
-        public static bool Button(Rect position, string text, GUIStyle style) => Draw($"button [{style.name}] \"{text}\"", position);
-        public static bool Button(Rect position, Texture image, GUIStyle style) => Draw($"button [{style.name}] {image.name}", position);
+        public static void DrawTexture(Rect position, Texture image) => drawn.Add(("picture " + image.name, position));
+        public static void Label(Rect position, string text, GUIStyle style) => drawn.Add(($"label [{style.name}] \"{text}\"", position));
+        public static bool Button(Rect position, string text, GUIStyle style) => Press($"button [{style.name}] \"{text}\"", position);
+        public static bool Button(Rect position, Texture image, GUIStyle style) => Press($"button [{style.name}] {image.name}", position);
     }
 
     public static class AudioListener

@@ -55,6 +55,7 @@ public class JobTests
     static T Script<T>() where T : Component => (T)Find("Third Person Control").GetComponent(typeof(T));
     static string Plays(string name) => Find(name).animation.playing;
     static bool Sounds(string name) => Find(name).transform.audio.isPlaying;
+    static bool[] Cameras() => new[] { "camera1", "camera2", "camera3" }.Select(c => Find(c).activeSelf).ToArray();
     static Vector3 Rig => Find("Third Person Control").transform.position;
     int Printed(string line) => output.ToString().Split('\n').Count(l => l.Contains(line));
 
@@ -174,11 +175,11 @@ public class JobTests
         Run("wait 0.1");
         Assert.Equal("(581.76, 4.48, 275.94)", Rig.ToString());
         Assert.Equal("archerHorseGetOn", Plays("rider"));
-        Assert.Equal(new[] { false, true, false }, new[] { "camera1", "camera2", "camera3" }.Select(c => Find(c).activeSelf));
+        Assert.Equal(new[] { false, true, false }, Cameras());
         Run("wait 2");
-        Assert.Equal(new[] { false, false, true }, new[] { "camera1", "camera2", "camera3" }.Select(c => Find(c).activeSelf));
+        Assert.Equal(new[] { false, false, true }, Cameras());
         Run("wait 2");
-        Assert.Equal(new[] { true, false, false }, new[] { "camera1", "camera2", "camera3" }.Select(c => Find(c).activeSelf));
+        Assert.Equal(new[] { true, false, false }, Cameras());
         Assert.False(Script<playerauto>().enabled);
         Run("wait 1");
         Assert.True(Script<playerauto>().enabled);
