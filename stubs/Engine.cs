@@ -38,8 +38,10 @@ namespace UnityEngine
             buildScene(level);
         }
 
-        static List<MonoBehaviour> Running() =>
-            objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+        // The components of type T on the active objects of the scene.
+        static List<T> Live<T>() => objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToList();
+
+        static List<MonoBehaviour> Running() => Live<MonoBehaviour>().Where(b => b.enabled).ToList();
 
         static void Send(string message)
         {
@@ -89,7 +91,7 @@ namespace UnityEngine
         // Colliders that begin to overlap send OnTriggerEnter to the scripts on each side.
         static void CheckTriggers()
         {
-            var colliders = objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<SphereCollider>().ToList();
+            List<SphereCollider> colliders = Live<SphereCollider>();
             foreach (SphereCollider a in colliders)
                 foreach (SphereCollider b in colliders.Where(c => c != a))
                 {
