@@ -19,7 +19,7 @@ public class score : MonoBehaviour
         if (obj.gameObject.name == "score")
         {
             Points += 10;
-            Destroy(obj, 0);
+            Destroy(obj.gameObject, 0);
         }
     }
 

@@ -231,8 +231,7 @@ public class JobTests
         Run("put score 581.76 4.475 285", "put score 581.76 4.475 290");
         WaitUntil(() => Rig.z > 292);
         Assert.True(Shows("label [score] \"SCORE : 20\""));
-        Find("score").transform.position = Rig;
-        Run("wait 0.5");
+        Assert.DoesNotContain(Engine.objects, o => o.name == "score");
         Assert.Equal(20, score.Points);
     }
 
