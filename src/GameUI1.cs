@@ -63,8 +63,8 @@ public class gameUI1 : MonoBehaviour
 
                 IsPause = true;
                 Time.timeScale = 0;
-                // AudioListener.volume is global and persists across LoadLevel. Only the resume
-                // button and the level 0 buttons set it back to 1.
+                // AudioListener.volume is global and persists across LoadLevel. The resume and
+                // restart buttons and the level 0 buttons set it back to 1.
                 AudioListener.volume = 0;
 
 
@@ -120,6 +120,7 @@ public class gameUI1 : MonoBehaviour
             {
                 IsPause = false;
                 Application.LoadLevel(1);
+                AudioListener.volume = 1;
             }
 
 

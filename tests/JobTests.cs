@@ -280,7 +280,7 @@ public class JobTests
         Assert.Equal(1, Printed("ad: AdMob interstitial"));
         Tap("restart");
         Assert.False(gameUI1.IsPause);
-        Assert.Equal(1, Time.timeScale);
+        Assert.Equal((1f, 1f), (Time.timeScale, AudioListener.volume));
         Tap("pause");
         Assert.Equal(2, Printed("ad: AdMob interstitial"));
         Tap("menu");
