@@ -37,7 +37,7 @@ public class PlayerRun: MonoBehaviour {
         int angle = 50;
         Quaternion to = transform.rotation;
         float newY;
-        to.y = newY = angle;
+        to = Quaternion.Euler(0, newY = angle, 0);
         Quaternion quaternion;
         transform.rotation = quaternion = to;
         player.animation.CrossFade("idle", 0.5F, PlayMode.StopAll);

@@ -142,6 +142,7 @@ public class JobTests
         Assert.InRange(before - Distance(), 0.95f, 1.05f);
         Run("wait 3.7");
         Assert.True(PlayerRun.isReached);
+        Assert.Equal("(0.77, 0.00, 0.64)", (Find("rider").transform.rotation * Vector3.forward).ToString());
         Assert.Equal("horseGetOn", Plays("horse"));
         Run("wait 1.5");
         Assert.Equal("horseIdle", Plays("horse"));
