@@ -45,7 +45,7 @@ public static class Scenes
     {
         GameObject rider = Model("rider", new Vector3(574, 4.475f, 270), "walk", "idle", "run", "archerHorseGetOn", "idleHorse", "runHorse", "jump");
         rider.animation.Play("walk", PlayMode.StopAll);
-        rider.AddComponent<AudioSource>();
+        rider.AddComponent<AudioSource>().clip = new AudioClip { name = "walking sound" };
         rider.AddComponent<Rigidbody>();
         Transform pivot = Point("camera pivot", 575, 6, 268);
         GameObject standingHorse = Model("horse1", new Vector3(581.76f, 4.475f, 275.94f));
@@ -56,7 +56,7 @@ public static class Scenes
         intro.playerwalk = Clip("walk");
         intro.playeridle = Clip("idle");
         intro.patrolRunAnimation = Clip("run");
-        intro.playerwalksound = new AudioClip { name = "walking sound" };
+        intro.playerwalksound = rider.transform.audio.clip;
         intro.archer = rider.transform;
         intro.player = rider;
         intro.cameraPivotParent = pivot;

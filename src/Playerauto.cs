@@ -245,7 +245,7 @@ public class playerauto : MonoBehaviour
         if (!gameUI1.IsPause && !gameUI1.gameOver && (GUI.Button(new Rect(Screen.width * 0.88f, Screen.height * 0.8f, Screen.height * 0.15f, Screen.height * 0.15f), jumptexture, skin.customStyles[0])))
         {
             horserunsound.SetActive(false);
-            horsejumpsound.SetActive(true);
+            horsejumpsound.SetActive(PlayerPrefs.GetString("SoundOn") == "True");
             horse2.animation.Play("jump", PlayMode.StopAll);
             // The player's jump plays at 70% speed.
             player.animation["jump"].speed = 0.7f;
@@ -260,7 +260,7 @@ public class playerauto : MonoBehaviour
     public virtual void tailTriggerMethod()
     {
         tailTrigger = true;
-        horserunsound.SetActive(true);
+        horserunsound.SetActive(PlayerPrefs.GetString("SoundOn") == "True");
         horsejumpsound.SetActive(false);
     }
 }

@@ -48,7 +48,8 @@ public class playerautostart : MonoBehaviour {
         if (PlayerPrefs.GetString("SoundOn") == "True")
         {
             audio.loop = true;
-            audio.PlayOneShot(playerwalksound);
+            audio.clip = playerwalksound;
+            audio.Play();
         }
         // In legacy Animation a higher layer takes precedence, so run (40) overrides idle (23),
         // which overrides walk (21).
@@ -74,7 +75,8 @@ public class playerautostart : MonoBehaviour {
         if (patrolPointIndex >= patrolPoints.GetLength(0))
             patrolPointIndex = 0;
 
-        audio.Play();
+        if (PlayerPrefs.GetString("SoundOn") == "True")
+            audio.Play();
     }
 
     public virtual void UpdateMovingToNextPatrolPoint()

@@ -188,8 +188,7 @@ namespace UnityEngine
         public AudioClip clip;
         AudioClip sounding;
 
-        public void Play() => sounding = clip ?? sounding;
-        public void PlayOneShot(AudioClip clip) => sounding = clip;
+        public void Play() => sounding = clip;
         public void Stop() => sounding = null;
         public bool isPlaying => sounding != null && gameObject.activeSelf;
     }

@@ -290,14 +290,18 @@ public class JobTests
     }
 
     [Fact]
-    public void With_sound_off_the_walk_and_the_run_are_silent()
+    public void With_sound_off_the_walk_the_run_and_the_jump_are_silent()
     {
         Tap("toggle] sound1");
         Tap("play");
-        Run("wait 1");
+        Run("wait 4");
         Assert.False(Sounds("rider"));
         WaitUntil(() => Script<playerauto>().enabled);
-        Run("wait 1");
+        Run("wait 4");
+        Assert.False(Sounds("horserunsound"));
+        Tap("jump");
+        Assert.False(Sounds("horsejumpsound"));
+        Run("wait 0.7");
         Assert.False(Sounds("horserunsound"));
     }
 }
