@@ -85,10 +85,10 @@ public class mainmenu : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // The back key shows the quit prompt, and pressing it again hides it, unless
-            // helpStatus is set.
-            if (helpStatus)
-                helpStatus = false;
+            // The back key shows the quit prompt, and pressing it again hides it, unless the
+            // help screen is showing: then it closes help.
+            if (help)
+                help = false;
             else
                 isQuit = !isQuit;
         }
