@@ -3,7 +3,7 @@ using UnityEngine;
 public class PlayerRun: MonoBehaviour {
     public GameObject Target;
     public GameObject player;
-    [System.NonSerializedAttribute]
+    [System.NonSerialized]
     public static bool isReached = true;
     public virtual void Start() {
       isReached = false;
@@ -35,11 +35,7 @@ public class PlayerRun: MonoBehaviour {
         }
         isReached = true;
         int angle = 50;
-        Quaternion to = transform.rotation;
-        float newY;
-        to = Quaternion.Euler(0, newY = angle, 0);
-        Quaternion quaternion;
-        transform.rotation = quaternion = to;
+        transform.rotation = Quaternion.Euler(0, angle, 0);
         player.animation.CrossFade("idle", 0.5F, PlayMode.StopAll);
       }
     }
