@@ -27,17 +27,17 @@ public class HorseMountSequence : MonoBehaviour
             // The clock runs only after the rider arrives. Starting at 4 gives one second of
             // mounting (4 down to 3) before idling.
             myTimer -= Time.deltaTime;
-            if (!(myTimer <= 3))
+            if (myTimer > 3)
             {
                 horse.animation.Play("horseGetOn", PlayMode.StopAll);
                 player.animation.CrossFade("archerHorseGetOn", 0.5f, PlayMode.StopAll);
             }
-            if (!(myTimer <= 1) && !(myTimer >= 3))
+            if (myTimer > 1 && myTimer < 3)
             {
                 player.animation.CrossFade("idleHorse", 0.5f, PlayMode.StopAll);
                 horse.animation.Play("horseIdle", PlayMode.StopAll);
             }
-            if (!(myTimer >= 1))
+            if (myTimer < 1)
             {
                 player.animation.CrossFade("archerHorseTwoLegs", 0.5f, PlayMode.StopAll);
                 horse.animation.Play("horseTwoLegs", PlayMode.StopAll);
