@@ -118,7 +118,7 @@ public class playerauto : MonoBehaviour
     {
         patrolPointIndex++;
 
-        if (patrolPointIndex >= patrolPoints.GetLength(0))
+        if (patrolPointIndex >= patrolPoints.Length)
             patrolPointIndex = 0;
     }
 
@@ -129,7 +129,7 @@ public class playerauto : MonoBehaviour
          transform.Translate(Vector3.forward * patrolWalkSpeed * Time.deltaTime);
 		
         // A point counts as reached within 0.5 units.
-        if ((GetCurrentDestination() - (transform.position)).magnitude < 0.5f)
+        if ((GetCurrentDestination() - transform.position).magnitude < 0.5f)
         {
             timeToWaitBeforeNextMove = Random.Range(delayAtPatrolPointMin,delayAtPatrolPointMax);
 			patrolBehaviorState = PatrolBehaviorState2.WaitingForNextMove;

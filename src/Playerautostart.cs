@@ -72,7 +72,7 @@ public class playerautostart : MonoBehaviour {
         patrolPointIndex++;
 
         // Past the last point the index wraps to 0.
-        if (patrolPointIndex >= patrolPoints.GetLength(0))
+        if (patrolPointIndex >= patrolPoints.Length)
             patrolPointIndex = 0;
 
         if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -91,7 +91,7 @@ public class playerautostart : MonoBehaviour {
          transform.eulerAngles = new Vector3(0,0,0);
  
         // A point counts as reached within 0.5 units.
-        if ((GetCurrentDestination() - (transform.position)).magnitude < 0.5f)
+        if ((GetCurrentDestination() - transform.position).magnitude < 0.5f)
         {
             timeToWaitBeforeNextMove = UnityEngine.Random.Range(delayAtPatrolPointMin,
                 delayAtPatrolPointMax);
