@@ -15,7 +15,7 @@ public class playerauto : MonoBehaviour
 	public float delayAtPatrolPointMin = 2.0f;
 	
 	public float delayAtPatrolPointMax = 5.0f;
-    PatrolBehaviorState2 patrolBehaviorState;
+    PatrolBehaviorState patrolBehaviorState;
 
     int patrolPointIndex;
 
@@ -103,7 +103,7 @@ public class playerauto : MonoBehaviour
         horse.animation["horseRun"].layer = 45;
 
         patrolPointIndex = 0;
-        patrolBehaviorState = PatrolBehaviorState2.MovingToNextPatrolPoint;
+        patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
         timeToWaitBeforeNextMove = -1.0f;
 
         crossedidle = false;
@@ -132,7 +132,7 @@ public class playerauto : MonoBehaviour
         if ((GetCurrentDestination() - transform.position).magnitude < 0.5f)
         {
             timeToWaitBeforeNextMove = Random.Range(delayAtPatrolPointMin,delayAtPatrolPointMax);
-			patrolBehaviorState = PatrolBehaviorState2.WaitingForNextMove;
+			patrolBehaviorState = PatrolBehaviorState.WaitingForNextMove;
         }
     }
 
@@ -144,7 +144,7 @@ public class playerauto : MonoBehaviour
         if (timeToWaitBeforeNextMove < 1.0f)
         {
             ChooseNextDestination();
-            patrolBehaviorState = PatrolBehaviorState2.MovingToNextPatrolPoint;
+            patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
         }
     }
 
@@ -172,11 +172,11 @@ public class playerauto : MonoBehaviour
         Time.timeScale = 1.0f;
         gameObject.rigidbody.useGravity = true;
              if (patrolBehaviorState ==
-            PatrolBehaviorState2.MovingToNextPatrolPoint)
+            PatrolBehaviorState.MovingToNextPatrolPoint)
              {
                  UpdateMovingToNextPatrolPoint();
              }
-             else if (patrolBehaviorState == PatrolBehaviorState2.WaitingForNextMove)
+             else if (patrolBehaviorState == PatrolBehaviorState.WaitingForNextMove)
              {
                  UpdateWaitingForNextMove();
                  // With fewer than ten patrol points the index wraps before reaching 9, and the

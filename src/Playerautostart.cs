@@ -14,7 +14,7 @@ public class playerautostart : MonoBehaviour {
 	public float delayAtPatrolPointMin = 2.0f;
 	
 	public float delayAtPatrolPointMax = 5.0f;
-    PatrolBehaviorState1 patrolBehaviorState;
+    PatrolBehaviorState patrolBehaviorState;
 
     int patrolPointIndex;
 
@@ -56,7 +56,7 @@ public class playerautostart : MonoBehaviour {
         player.animation[playerwalk.name].layer = 21;
         player.animation[playeridle.name].layer = 23;
         patrolPointIndex = 0;
-        patrolBehaviorState = PatrolBehaviorState1.MovingToNextPatrolPoint;
+        patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
         timeToWaitBeforeNextMove = -1.0f;
 
         player.animation[patrolRunAnimation.name].layer = 40;
@@ -95,7 +95,7 @@ public class playerautostart : MonoBehaviour {
         {
             timeToWaitBeforeNextMove = UnityEngine.Random.Range(delayAtPatrolPointMin,
                 delayAtPatrolPointMax);
-				patrolBehaviorState = PatrolBehaviorState1.WaitingForNextMove;
+				patrolBehaviorState = PatrolBehaviorState.WaitingForNextMove;
         }
        
     }
@@ -109,7 +109,7 @@ public class playerautostart : MonoBehaviour {
         if (timeToWaitBeforeNextMove < 1.0f)
         {
             ChooseNextDestination();
-            patrolBehaviorState = PatrolBehaviorState1.MovingToNextPatrolPoint;
+            patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
         }
     }
 
@@ -121,11 +121,11 @@ public class playerautostart : MonoBehaviour {
         Time.timeScale = 1.0f;
         gameObject.rigidbody.useGravity = true;
         if (patrolBehaviorState ==
-            PatrolBehaviorState1.MovingToNextPatrolPoint)
+            PatrolBehaviorState.MovingToNextPatrolPoint)
         {
             UpdateMovingToNextPatrolPoint();
         }
-        else if (patrolBehaviorState == PatrolBehaviorState1.WaitingForNextMove)
+        else if (patrolBehaviorState == PatrolBehaviorState.WaitingForNextMove)
         {
             UpdateWaitingForNextMove();
             // UpdateWaitingForNextMove may already have advanced the index this frame, so this can

@@ -1,8 +1,0 @@
-/// <summary>
-/// States of the intro walk in playerautostart.
-/// </summary>
-public enum PatrolBehaviorState1
-{
-    MovingToNextPatrolPoint,
-    WaitingForNextMove
-}

@@ -1,8 +1,0 @@
-/// <summary>
-/// States of the ride in playerauto.
-/// </summary>
-public enum PatrolBehaviorState2
-{
-    MovingToNextPatrolPoint,
-    WaitingForNextMove
-}
