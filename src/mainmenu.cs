@@ -79,9 +79,9 @@ public class mainmenu : MonoBehaviour
         // This runs every frame, so a toggle saved in OnGUI switches the menu audio on or off by
         // the next frame.
         if (PlayerPrefs.GetString("MusicOn") == "True")
-            MenuAudio.gameObject.SetActive(true);
+            MenuAudio.SetActive(true);
         else if (PlayerPrefs.GetString("MusicOn") == "False")
-            MenuAudio.gameObject.SetActive(false);
+            MenuAudio.SetActive(false);
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {

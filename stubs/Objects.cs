@@ -31,7 +31,6 @@ namespace UnityEngine
         }
 
         public bool activeSelf { get; private set; } = true;
-        public GameObject gameObject => this;
         public Animation animation => GetComponent(typeof(Animation)) as Animation;
         public Rigidbody rigidbody => GetComponent(typeof(Rigidbody)) as Rigidbody;
 
