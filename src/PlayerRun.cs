@@ -12,8 +12,7 @@ public class PlayerRun: MonoBehaviour {
     public virtual void Update() {
       if (isReached == false) {
         transform.LookAt(Target.transform);
-        Vector3 direction = Target.transform.position;
-        Quaternion rotation = Quaternion.LookRotation(direction - transform.position, Vector3.up);
+        Quaternion rotation = Quaternion.LookRotation(Target.transform.position - transform.position, Vector3.up);
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2);
         // Moves 1 unit per second whatever the frame rate.
         transform.position = Vector3.MoveTowards(transform.position, Target.transform.position, Time.deltaTime * 1);
