@@ -89,7 +89,7 @@ public class getonanimation : MonoBehaviour {
     public virtual void disablescript()
     {
 
-        (this.transform.GetComponent(typeof(getonanimation)) as getonanimation).enabled = false;
+        (GetComponent(typeof(getonanimation)) as getonanimation).enabled = false;
         (GameObject.Find("Third Person Control").GetComponent(typeof(playerauto)) as playerauto).enabled = true;
   }
 
